@@ -590,7 +590,7 @@ namespace PushCrates2D
                     /*-------------------------------------------------------------------------------*/
                     /// GAME Trail es una pantalla donde salen las propagandas de xbox live
                     /*-------------------------------------------------------------------------------*/
-                    if (GAME == "trial")
+                    else if (GAME == "trial")
                     {
                         if (padState.Buttons.B == ButtonState.Pressed && previousGamePadState.Buttons.B == ButtonState.Released) GAME = "menu";
                         if (padState.Buttons.A == ButtonState.Pressed && previousGamePadState.Buttons.A == ButtonState.Released)
@@ -618,6 +618,7 @@ namespace PushCrates2D
             previousGamePadState = padState;
 
             MovedCrates();
+            sonido.musicUpdate();
             //actualizacion de las variables del programa
             base.Update(gameTime);
         }
@@ -812,7 +813,7 @@ namespace PushCrates2D
             
             if (GAME == "Game")
                 juego.Draw(spriteBatch, font3, font6, font5,win,xButton);
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend);
 
             if (GAME == "QuanoTor")
             {

@@ -22,7 +22,7 @@ namespace PushCrates2D
 
         public Save()
         {
-            best = new string[50];
+            best = new string[51];
             best[0] = "1";
             dato = "1 ";
             for(int i=1;i<best.Length;i++)
