@@ -290,16 +290,21 @@ namespace PushCrates2D.Tests
                 Assert.Contains("Box3", Cues(Keys.Up));
                 Musica.SoundBox(1);
                 Assert.Contains("Box1", Cues());
+                // the audio engine is updated each frame: finished cues leave it
+                Play.Frames(40);
+                Assert.Empty(Cues());
             });
         }
 
-        // the cues the audio engine is playing, after a frame with the keys down
+        // the cues the audio engine is playing, after a frame with the keys down (then up)
         static IEnumerable<string> Cues(params Keys[] down)
         {
             if (down.Length > 0) Play.Hold(down);
             SoundBank bank = Play.Get<SoundBank>(typeof(Musica), "soundBank");
             AudioEngine engine = Play.Get<AudioEngine>(bank, "_audioengine");
-            return Play.Get<List<Cue>>(engine, "ActiveCues").Where(c => c.IsPlaying).Select(c => c.Name).ToList();
+            List<string> cues = Play.Get<List<Cue>>(engine, "ActiveCues").Select(c => c.Name).ToList();
+            if (down.Length > 0) Play.Hold();
+            return cues;
         }
 
         // Save and load: best times and unlocked level in GameData.sav, read back at the next start
