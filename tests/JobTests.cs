@@ -76,12 +76,7 @@ namespace PushCrates2D.Tests
                 Assert.Equal(6, PushCrates2D.option);
                 Play.Press(Keys.Down);
 
-                StringWriter output = new StringWriter();
-                TextWriter console = Console.Out;
-                Console.SetOut(output);
-                try { Play.Press(Keys.X); }
-                finally { Console.SetOut(console); }
-                Assert.Contains("sign-in", output.ToString());
+                Assert.Contains("sign-in", Play.Output(() => Play.Press(Keys.X)));
 
                 Play.Press(Keys.A);
                 Assert.Equal("Choose", PushCrates2D.GAME);
@@ -219,12 +214,7 @@ namespace PushCrates2D.Tests
                 Play.Press(Keys.A);
                 Assert.Equal("trial", PushCrates2D.GAME);
                 Assert.Equal(10, Play.Juego.Level);
-                StringWriter output = new StringWriter();
-                TextWriter console = Console.Out;
-                Console.SetOut(output);
-                try { Play.Press(Keys.A); }
-                finally { Console.SetOut(console); }
-                Assert.Contains("sign-in", output.ToString());
+                Assert.Contains("sign-in", Play.Output(() => Play.Press(Keys.A)));
                 Assert.Equal("menu", PushCrates2D.GAME);
                 PushCrates2D.GAME = "trial";
                 Play.Press(Keys.B);

@@ -132,6 +132,17 @@ namespace PushCrates2D.Tests
                 Press(m == 'U' ? Keys.Up : m == 'D' ? Keys.Down : m == 'L' ? Keys.Left : Keys.Right);
         }
 
+        // what the program writes to the console meanwhile
+        public static string Output(Action action)
+        {
+            StringWriter output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try { action(); }
+            finally { Console.SetOut(console); }
+            return output.ToString();
+        }
+
         public static T Get<T>(object from, string field)
         {
             return (T)Field(from, field).GetValue(from);
