@@ -1,5 +1,4 @@
 // One test for each job of the game (shared/PLAN.md J1..J13), through the real PushCrates2D.
-extern alias game;
 using System;
 using System.Collections.Generic;
 using System.IO;
