@@ -104,7 +104,7 @@ namespace PushCrates2D
                     {
                         if (MediaPlayer.State == MediaState.Stopped)
                         {
-                            MediaPlayer.Resume();
+                            MediaPlayer.Play(mediaLibrary.Songs);
                         }
                         else
                         {

@@ -222,7 +222,7 @@ namespace PushCrates2D.Tests
         }
 
         // Music player: with the left trigger held, A play/pause, Y/X next/previous, C the song,
-        // LB/RB the volume, B stop; the music panel shows while the trigger is held
+        // LB/RB the volume, B stop, then A plays again; the music panel shows while the trigger is held
         [Fact]
         public void J9_MusicPlayer()
         {
@@ -255,6 +255,9 @@ namespace PushCrates2D.Tests
                 Play.Hold(Keys.Z, Keys.B);
                 Assert.Equal(25, Play.Get<int>(Play.Game, "Volume"));
                 Assert.Equal(MediaState.Stopped, MediaPlayer.State);
+                // A after the stop plays the music again
+                Play.Hold(Keys.Z, Keys.A);
+                Assert.Equal(MediaState.Playing, MediaPlayer.State);
                 Play.Hold();
                 Assert.False(Play.Get<bool>(Play.Game, "showPanel"));
                 Assert.Equal("menu", PushCrates2D.GAME);
