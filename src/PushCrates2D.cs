@@ -759,7 +759,7 @@ namespace PushCrates2D
         {
             if(Spanish)
             {
-                optionMenu = Content.Load<Texture2D>("Sprites/\\S" + option);
+                optionMenu = Content.Load<Texture2D>("Sprites\\S" + option);
                 play = Content.Load<Texture2D>(@"Sprites\Splay");
                 howToPlay = Content.Load<Texture2D>(@"Sprites\ShowToPlay");
                 controls = Content.Load<Texture2D>(@"Sprites\Scontrols");
@@ -776,7 +776,7 @@ namespace PushCrates2D
             }
             else
             {
-                optionMenu = Content.Load<Texture2D>("Sprites/\\" + option);
+                optionMenu = Content.Load<Texture2D>("Sprites\\" + option);
                 play = Content.Load<Texture2D>(@"Sprites\play");
                 howToPlay = Content.Load<Texture2D>(@"Sprites\howToPlay");
                 controls = Content.Load<Texture2D>(@"Sprites\controls");

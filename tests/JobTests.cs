@@ -66,7 +66,7 @@ namespace PushCrates2D.Tests
                 PushCrates2D.option = 1;
                 Play.Press(Keys.Down);
                 Assert.Equal(2, PushCrates2D.option);
-                Assert.Equal("Sprites/\\2", Play.Tex(Play.Game, "optionMenu"));
+                Assert.Equal("Sprites\\2", Play.Tex(Play.Game, "optionMenu"));
                 Assert.Equal("Sprites\\howToPlayR", Play.Tex(Play.Game, "howToPlay"));
                 Assert.Equal("Sprites\\play", Play.Tex(Play.Game, "play"));
                 for (int i = 0; i < 5; i++) Play.Press(Keys.Down);
@@ -354,7 +354,7 @@ namespace PushCrates2D.Tests
                     Assert.Equal("Sprites\\SplayR", Play.Tex(Play.Game, "play"));
                     PushCrates2D.option = 1;
                     Play.Press(Keys.Down);
-                    Assert.Equal("Sprites/\\S2", Play.Tex(Play.Game, "optionMenu"));
+                    Assert.Equal("Sprites\\S2", Play.Tex(Play.Game, "optionMenu"));
                     Assert.Equal("Sprites\\ShowToPlayR", Play.Tex(Play.Game, "howToPlay"));
                     Play.Level(1);
                     Assert.True(Play.Get<bool>(Play.Juego, "Spanish"));
