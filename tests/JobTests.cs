@@ -1,4 +1,4 @@
-// One test for each job of the game (shared/PLAN.md J1..J13), through the real PushCrates2D.
+// One test for each job of the game, through the real PushCrates2D.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,7 +16,7 @@ namespace PushCrates2D.Tests
     {
         // Start: 1280x720 window, the splash for more than 3 s of game time, then Press Start blinking
         [Fact]
-        public void J1_StartShowsSplashThenBlinkingPressStart()
+        public void StartShowsSplashThenBlinkingPressStart()
         {
             Play.Run(() =>
             {
@@ -39,7 +39,7 @@ namespace PushCrates2D.Tests
 
         // Take control: Start on the pad, the storage selector, then the main menu
         [Fact]
-        public void J2_StartTakesControlAndChoosesStorage()
+        public void StartTakesControlAndChoosesStorage()
         {
             Play.Run(() =>
             {
@@ -58,7 +58,7 @@ namespace PushCrates2D.Tests
         // Main menu: Up/Down cycle six options, A on Play opens the level select, B goes back,
         // and in the trial X asks to sign in
         [Fact]
-        public void J3_MainMenu()
+        public void MainMenu()
         {
             Play.Run(() =>
             {
@@ -87,7 +87,7 @@ namespace PushCrates2D.Tests
 
         // Level select: pick the level and skins, the mini-map follows; A plays with them; B back
         [Fact]
-        public void J4_LevelSelect()
+        public void LevelSelect()
         {
             Play.Run(() =>
             {
@@ -122,7 +122,7 @@ namespace PushCrates2D.Tests
 
         // Play a level: the robot walks and pushes by the arrows, the HUD counts, all crates on X wins
         [Fact]
-        public void J5_PlayALevelToTheWin()
+        public void PlayALevelToTheWin()
         {
             Play.Run(() =>
             {
@@ -142,7 +142,7 @@ namespace PushCrates2D.Tests
 
         // After a win: A next level, B level select, Y replay, X menu, each saving the record
         [Fact]
-        public void J6_AfterAWin()
+        public void AfterAWin()
         {
             Play.Run(() =>
             {
@@ -176,7 +176,7 @@ namespace PushCrates2D.Tests
 
         // Pause: Start pauses, A asks and confirms, B cancels and resumes, Start resumes
         [Fact]
-        public void J7_Pause()
+        public void Pause()
         {
             Play.Run(() =>
             {
@@ -203,7 +203,7 @@ namespace PushCrates2D.Tests
 
         // Buy screen: the trial ends after level 10; A asks to sign in (nobody is), B the menu
         [Fact]
-        public void J8_BuyScreenAfterLevel10InTheTrial()
+        public void BuyScreenAfterLevel10InTheTrial()
         {
             Play.Run(() =>
             {
@@ -224,7 +224,7 @@ namespace PushCrates2D.Tests
         // Music player: with the left trigger held, A play/pause, Y/X next/previous, C the song,
         // LB/RB the volume, B stop, then A plays again; the music panel shows while the trigger is held
         [Fact]
-        public void J9_MusicPlayer()
+        public void MusicPlayer()
         {
             Play.Run(() =>
             {
@@ -266,7 +266,7 @@ namespace PushCrates2D.Tests
 
         // Sound effects: the cues A, B, Move, Box1/2/3 play from the sound bank as the code plays them
         [Fact]
-        public void J10_SoundEffects()
+        public void SoundEffects()
         {
             Play.Run(() =>
             {
@@ -301,7 +301,7 @@ namespace PushCrates2D.Tests
 
         // Save and load: best times and unlocked level in GameData.sav, read back at the next start
         [Fact]
-        public void J11_SaveThenLoadAtTheNextStart()
+        public void SaveThenLoadAtTheNextStart()
         {
             Play.Run(() =>
             {
@@ -319,7 +319,7 @@ namespace PushCrates2D.Tests
 
         // Unplugged pad: the reconnect overlay animates, but not on Press Start
         [Fact]
-        public void J12_UnpluggedPadShowsReconnect()
+        public void UnpluggedPadShowsReconnect()
         {
             Play.Run(() =>
             {
@@ -342,7 +342,7 @@ namespace PushCrates2D.Tests
 
         // Spanish: with a Spanish culture, the S* sprites and the Spanish HUD
         [Fact]
-        public void J13_Spanish()
+        public void Spanish()
         {
             Play.Run(() =>
             {
